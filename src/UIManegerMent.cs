@@ -354,6 +354,13 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
         Instantiate(AllBossPrefab[(int)UI_BossType]);
     }   
     /// <summary>
+    /// 配置里的Boss类型数值转成枚举
+    /// </summary>
+    public Const.BossType GetBossTypeByConfigData(int bossType)
+    {
+        return (Const.BossType)bossType;
+    }
+    /// <summary>
     /// 初始化UI
     /// </summary>
     public void IniUI()
@@ -1034,7 +1041,7 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
             MonoSingleton<PlayerControler>.Instance.SetNextAni(PlayerControler.PlayerAniState.MainChar_Revive);
             BossReviveAttackAdded++;
             //特殊Boss复活点设置
-            if(UI_BossType == Const.BossType.CountPowerMachine)
+            if(UI_BossType == Const.BossType.CoundPower)
             {
                 MonoSingleton<CameraControler>.Instance.GameState_Camera = PlayerControler.GameState.Boss;
                 MonoSingleton<CameraControler>.Instance.CountPowerLastCameraAni = false;
