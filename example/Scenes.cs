@@ -417,9 +417,10 @@ public static class Scenes
         Box("ColorGate", "ChangePlayerColor", new Vector3(0, 1, 38), new Vector3(12, 2, 0.5f)).AddComponent<ChangeColorObj>().ChangeColor = Const.ColorType.green;
         Kettlebell("Kettlebell3", 43, Const.ColorType.green);
         Kettlebell("Kettlebell4", 47, Const.ColorType.green);
-        Box("Magma", "MagmaRoad", new Vector3(0, 0.1f, 53), new Vector3(4, 0.2f, 2)).AddComponent<MagmaObj>();
-        Box("WaterMagma", "MagmaRoad", new Vector3(-4, 0.1f, 53), new Vector3(3, 0.2f, 8)).AddComponent<MagmaObj>()._roadType = MagmaObj.RoadType.WaterMagma;
-        Box("Roadblock", "Roadblocks", new Vector3(0, 0.5f, 64), new Vector3(4, 1, 0.5f));
+        Kettlebell("Kettlebell5", 51, Const.ColorType.green);
+        Box("Magma", "MagmaRoad", new Vector3(0, 0.1f, 55), new Vector3(4, 0.2f, 2)).AddComponent<MagmaObj>();
+        Box("WaterMagma", "MagmaRoad", new Vector3(-4, 0.1f, 66), new Vector3(3, 0.2f, 16)).AddComponent<MagmaObj>()._roadType = MagmaObj.RoadType.WaterMagma;
+        Box("Roadblock", "Roadblocks", new Vector3(0, 0.5f, 66), new Vector3(4, 1, 0.5f));
 
         GameObject clown = Box("Clown", null, new Vector3(0, 1, 82), new Vector3(4, 2, 1));
         Animator clownAni = clown.AddComponent<Animator>();
@@ -438,24 +439,24 @@ public static class Scenes
         Track["Nails"] = nails;
         Box("SpinningBlock", null, new Vector3(0, 0.5f, 96), new Vector3(2, 1, 1)).AddComponent<RotateAndMoveObj>().Rotate_Speed = 90;
         Box("TurningRoadblock", "Roadblocks", new Vector3(-4, 0.5f, 100), new Vector3(2, 1, 0.5f)).AddComponent<RotateRoadblocksObj>().RotateSpeed = 90;
-        GameObject mace = Box("Mace", null, new Vector3(0, 1, 104), new Vector3(1, 2, 1));
+        GameObject mace = Box("Mace", null, new Vector3(0, 1, 102), new Vector3(1, 2, 1));
         mace.AddComponent<Animator>();
         mace.AddComponent<L_R_MoveMaceObj>();
 
         GameObject trapGroup = new GameObject("TrapGroup");
-        GameObject trap = Child("Trap", trapGroup, new Vector3(0, 0, 112));
+        GameObject trap = Child("Trap", trapGroup, new Vector3(0, 0, 108));
         trap.AddComponent<Animator>();
-        GameObject spring = Box("TrapTrigger", null, new Vector3(0, 0.5f, 112), new Vector3(4, 1, 1));
+        GameObject spring = Box("TrapTrigger", null, new Vector3(0, 0.5f, 108), new Vector3(4, 1, 1));
         spring.transform.SetParent(trap.transform, true);
         spring.AddComponent<TrapObj>().isParent = true;
-        GameObject trapButton = Box("TrapButton", null, new Vector3(4, 0.1f, 108), new Vector3(2, 0.2f, 2));
+        GameObject trapButton = Box("TrapButton", null, new Vector3(4, 0.1f, 104), new Vector3(2, 0.2f, 2));
         trapButton.AddComponent<Animator>();
         TrapObj disarm = trapButton.AddComponent<TrapObj>();
         disarm.TrapBox = spring.GetComponent<BoxCollider>();
         disarm.TrapObjParent = trapGroup;
         Track["Trap"] = trap;
 
-        Box("Diamond3", "Rewards_Diamond", new Vector3(0, 0.5f, 120), Vector3.one);
+        Box("Diamond3", "Rewards_Diamond", new Vector3(0, 0.5f, 116), Vector3.one);
         GameObject bossRoad = Box("BossRoad", "BossRoad", new Vector3(0, 1, 130), new Vector3(12, 2, 0.5f));
         GameObject stage = Host.Prefab(new GameObject("BossStage", typeof(BoxCollider)));
         stage.layer = 8;

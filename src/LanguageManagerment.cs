@@ -16,7 +16,7 @@ public class LanguageManagerment : MonoSingleton<LanguageManagerment>
 	{
 		base.Awake();
 		// Only stored values 0 and 1 are mapped; any other value leaves the language unchanged.
-		switch (PlayerPrefs.GetInt("LanguageTypeStr", 0))
+		switch (PlayerPrefs.GetInt("PlayerSetLangu", 0))
 		{
 		case 0:
 			LanguageManagerment._LanguageType = Const.LanguageType.English;
@@ -45,8 +45,7 @@ public class LanguageManagerment : MonoSingleton<LanguageManagerment>
 	}
 
 	/// <summary>
-	/// Writes under "PlayerSetLangu", while Awake reads "LanguageTypeStr", so a language saved here
-	/// is not the one read back on the next start.
+	/// Writes under "PlayerSetLangu", the key Awake reads back on the next start.
 	/// </summary>
 	public static void SaveLanguage(int value)
 	{
