@@ -23,6 +23,9 @@ public static class Scenes
 
     public static Dropdown LanguageDropdown;
 
+    /// <summary>The loader scene's logo and loading screen.</summary>
+    public static MenuUI Menu;
+
     /// <summary>Registers every scene, with the data loaded afresh from ConfigDataObj.json.</summary>
     public static void Register()
     {
@@ -61,7 +64,7 @@ public static class Scenes
     {
         new GameObject("GameController", typeof(LoadGameController), typeof(AudioSource), typeof(AudioController), typeof(LanguageManagerment));
         GameObject canvas = Ui("Canvas", null);
-        MenuUI menu = canvas.AddComponent<MenuUI>();
+        MenuUI menu = Menu = canvas.AddComponent<MenuUI>();
         canvas.AddComponent<CheckLanguage>();
         menu.Obj_Talvodex_logo = Ui("Logo", canvas, false);
         menu.LOGO = menu.Obj_Talvodex_logo.AddComponent<Image>();
