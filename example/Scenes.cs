@@ -23,6 +23,9 @@ public static class Scenes
 
     public static Dropdown LanguageDropdown;
 
+    /// <summary>The level scene's light.</summary>
+    public static Light Light;
+
     /// <summary>The loader scene's logo and loading screen.</summary>
     public static MenuUI Menu;
 
@@ -80,7 +83,7 @@ public static class Scenes
         Track.Clear();
         BuildPlayer();
         Camera camera = BuildCamera();
-        GameObject light = new GameObject("Light", typeof(Light), typeof(LightController));
+        Light = new GameObject("Light", typeof(Light), typeof(LightController)).GetComponent<Light>();
         SkyController sky = new GameObject("Sky").AddComponent<SkyController>();
         sky.SkyBoxes = Many(5, i => new Material { name = "Sky" + i });
         sky.BGGObjs = Many(5, i => Host.Prefab(new GameObject("Background" + i)));
