@@ -48,6 +48,7 @@ public class RageTests : GameTest
         // The wrong one flies too.
         Play.RunTo(34);
         Assert.Equal(PlayerControler.PlayerIsGod.Normal, Player.m_God);
-        Assert.Contains(PoolController.Instance.AllPoolList[(int)Const.ObjType.PickNum_SUB], p => p.activeSelf);
+        Assert.Equal("1", Ui.Text_Count_Hp.text);
+        Assert.All(Player.CrazyParticles, p => Assert.False(p.activeSelf));
     }
 }
