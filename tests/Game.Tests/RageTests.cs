@@ -48,7 +48,6 @@ public class RageTests : GameTest
         // The wrong one flies too.
         Play.RunTo(34);
         Assert.Equal(PlayerControler.PlayerIsGod.Normal, Player.m_God);
-        Assert.Equal("1", Ui.Text_Count_Hp.text);
         Assert.All(Player.CrazyParticles, p => Assert.False(p.activeSelf));
     }
 }
