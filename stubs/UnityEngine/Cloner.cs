@@ -45,7 +45,6 @@ namespace UnityEngine
             {
                 Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
                 copy.gameObject = go;
-                copy.name = go.name;
                 go.components.Add(copy);
                 map[c] = copy;
             }
