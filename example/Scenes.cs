@@ -23,6 +23,9 @@ public static class Scenes
 
     public static Dropdown LanguageDropdown;
 
+    /// <summary>The level scene's sky.</summary>
+    public static SkyController Sky;
+
     /// <summary>The level scene's light.</summary>
     public static Light Light;
 
@@ -84,7 +87,7 @@ public static class Scenes
         BuildPlayer();
         Camera camera = BuildCamera();
         Light = new GameObject("Light", typeof(Light), typeof(LightController)).GetComponent<Light>();
-        SkyController sky = new GameObject("Sky").AddComponent<SkyController>();
+        SkyController sky = Sky = new GameObject("Sky").AddComponent<SkyController>();
         sky.SkyBoxes = Many(5, i => new Material { name = "Sky" + i });
         sky.BGGObjs = Many(5, i => Host.Prefab(new GameObject("Background" + i)));
         sky.SkyColors = new[] { new Color(0.5f, 0.7f, 1f), new Color(1f, 0.6f, 0.4f), new Color(0.2f, 0.2f, 0.4f), new Color(0.6f, 0.9f, 0.6f), new Color(0.9f, 0.9f, 0.9f) };

@@ -26,6 +26,9 @@ namespace UnityEngine
         public static readonly List<Exception> Exceptions = new List<Exception>();
         public static bool Quiet;
 
+        /// <summary>Every object of the loaded scenes, in the order they were made.</summary>
+        public static IReadOnlyList<GameObject> Objects => objects;
+
         public static void AddScene(int buildIndex, string name, Action build) => scenes[buildIndex] = (name, build);
 
         /// <summary>Drops every object, saved pref and clock, as a fresh start of the player would.</summary>
