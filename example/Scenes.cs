@@ -448,6 +448,7 @@ public static class Scenes
         Track["Nails"] = nails;
         Box("SpinningBlock", null, new Vector3(0, 0.5f, 96), new Vector3(2, 1, 1)).AddComponent<RotateAndMoveObj>().Rotate_Speed = 90;
         Box("TurningRoadblock", "Roadblocks", new Vector3(-4, 0.5f, 100), new Vector3(2, 1, 0.5f)).AddComponent<RotateRoadblocksObj>().RotateSpeed = 90;
+        Kettlebell("YellowKettlebell", 100, Const.ColorType.yellow).transform.position = new Vector3(4, 0.5f, 100);
         GameObject mace = Box("Mace", null, new Vector3(0, 1, 102), new Vector3(1, 2, 1));
         mace.AddComponent<Animator>();
         mace.AddComponent<L_R_MoveMaceObj>();
@@ -475,13 +476,14 @@ public static class Scenes
         Box("BossTrigger", "Boss", new Vector3(0, 1, 150), new Vector3(12, 2, 0.5f));
     }
 
-    static void Kettlebell(string name, float z, Const.ColorType color)
+    static GameObject Kettlebell(string name, float z, Const.ColorType color)
     {
         GameObject bell = Box(name, "Rewards_Kettlebell", new Vector3(0, 0.5f, z), Vector3.one);
         bell.AddComponent<KettlebellObj>().KettlebellColor = color;
         HeartObj heart = bell.AddComponent<HeartObj>();
         heart.RaiseSpeed = 5;
         heart.MoveSpeed = 30;
+        return bell;
     }
 
     /// <summary>A box collider at a place on the track, a trigger unless said otherwise.</summary>
