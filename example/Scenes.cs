@@ -88,7 +88,7 @@ public static class Scenes
         Camera camera = BuildCamera();
         Light = new GameObject("Light", typeof(Light), typeof(LightController)).GetComponent<Light>();
         SkyController sky = Sky = new GameObject("Sky").AddComponent<SkyController>();
-        sky.SkyBoxes = Many(5, i => new Material { name = "Sky" + i });
+        sky.SkyBoxes = Art<Material>(5, "Sky");
         sky.BGGObjs = Many(5, i => Host.Prefab(new GameObject("Background" + i)));
         sky.SkyColors = new[] { new Color(0.5f, 0.7f, 1f), new Color(1f, 0.6f, 0.4f), new Color(0.2f, 0.2f, 0.4f), new Color(0.6f, 0.9f, 0.6f), new Color(0.9f, 0.9f, 0.9f) };
         sky.Chance_1 = 20;
@@ -147,7 +147,7 @@ public static class Scenes
         pc._ConfigDataObj = Config;
         pc.PlayerModel = outfit[0];
         pc.PlayerUnderAttackEffect = Many(3, i => Child("UnderAttack" + i, player).AddComponent<ParticleSystem>());
-        pc.AllPlayerMaterial = Many(9, i => new Material { name = "Player" + i });
+        pc.AllPlayerMaterial = Art<Material>(9, "Player");
         pc.CrazyParticles = Many(4, i => Child("Rage" + i, player));
         pc.StoringParticle = Child("Storing", player, default, false);
         pc.StopTime = 0.1f;
@@ -191,10 +191,10 @@ public static class Scenes
         UIManegerMent ui = canvas.AddComponent<UIManegerMent>();
         ui._ConfigDataObj = Config;
         ui.AllBossPrefab = BuildBosses();
-        ui.SoundeAndShakeOnOffSprite = Many(4, i => new Sprite { name = "OnOff" + i });
-        ui.HeartColorSprites = Many(3, i => new Sprite { name = "Heart" + i });
-        ui.Sprtie_Count_LVs_Light = Many(5, i => new Sprite { name = "BossLight" + i });
-        ui.Sprtie_Count_LVs_Dark = Many(5, i => new Sprite { name = "BossDark" + i });
+        ui.SoundeAndShakeOnOffSprite = Art<Sprite>(4, "OnOff");
+        ui.HeartColorSprites = Art<Sprite>(3, "Heart");
+        ui.Sprtie_Count_LVs_Light = Art<Sprite>(5, "BossLight");
+        ui.Sprtie_Count_LVs_Dark = Art<Sprite>(5, "BossDark");
         ui.m_ConsumeDiamonds = 300;
         ui.PointMoveSpeed = 400;
 
@@ -380,10 +380,10 @@ public static class Scenes
         power.PointTrans = Child("Pointer", machine).transform;
         power.LevelAchievementTrans = Child("LevelAchievement", machine).transform;
         power.CrownTranforms = Many(2, i => Child("Crown" + i, machine).AddComponent<MeshRenderer>().transform);
-        power.LightOnSglow = Many(2, i => new Material { name = "LightOn" + i });
-        power.NumLightOnSglow = Many(2, i => new Material { name = "NumOn" + i });
-        power.CrownSglows = Many(2, i => new Material { name = "Crown" + i });
-        power.OffMater = Many(2, i => new Material { name = "Off" + i });
+        power.LightOnSglow = Art<Material>(2, "LightOn");
+        power.NumLightOnSglow = Art<Material>(2, "NumOn");
+        power.CrownSglows = Art<Material>(2, "Crown");
+        power.OffMater = Art<Material>(2, "Off");
         power.FirstStepTime = 0.05f;
         power.SecondStepTime = 0.1f;
         power.ThirdStepTime = 0.2f;
@@ -537,6 +537,9 @@ public static class Scenes
     }
 
     static (float, string, int?) E(float time, string function, int? arg = null) => (time, function, arg);
+
+    /// <summary>Blank placeholders for art: sprites, materials.</summary>
+    static T[] Art<T>(int count, string name) where T : UnityEngine.Object, new() => Many(count, i => new T { name = name + i });
 
     static T[] Many<T>(int count, Func<int, T> make) => Enumerable.Range(0, count).Select(make).ToArray();
 }

@@ -42,4 +42,24 @@ public class RunningTests : GameTest
         Assert.Equal(2f, Player.GetComponent<CharacterController>().height);
         Assert.Equal(PlayerControler.PlayerAniState.MainChar_Running, Player.m_playerAniState);
     }
+
+    [Fact]
+    public void ASwipeUpInTheAirDoesNotJumpAgain()
+    {
+        StartLevel();
+        Play.Tap();
+        Play.SwipeUp();
+        float top = 0;
+        for (int i = 0; i < 40; i++)
+        {
+            if (i == 8)
+            {
+                Play.SwipeUp();
+            }
+            Host.Frames(1);
+            top = Mathf.Clamp(Player.transform.position.y, top, 100f);
+        }
+        Assert.InRange(top, 3f, 3.5f);
+        Assert.Equal(0f, Player.transform.position.y, 3);
+    }
 }
