@@ -38,8 +38,6 @@ namespace UnityEngine
             return clip;
         }
 
-        public AnimationClip Playing => playing;
-
         public void SetInteger(string name, int value) => Set(name, value);
         public void SetBool(string name, bool value) => Set(name, value ? 1 : 0);
         public int GetInteger(string name) => parameters.TryGetValue(name, out int v) ? v : 0;

@@ -46,7 +46,7 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public float time { get; private set; }
         public void Play() { isPlaying = true; time = 0; }
-        public void Stop() { isPlaying = false; }
+        public void Stop() { }
         public void Simulate(float t, bool withChildren, bool restart) { time = restart ? t : time + t; }
     }
 
@@ -54,20 +54,14 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool mute;
-        public bool isPlaying { get; private set; }
 
         /// <summary>Host side: every clip this source was asked to play, in order.</summary>
         public readonly System.Collections.Generic.List<AudioClip> Played = new System.Collections.Generic.List<AudioClip>();
 
-        public void Play()
-        {
-            isPlaying = true;
-            Played.Add(clip);
-        }
+        public void Play() => Played.Add(clip);
 
         public void PlayOneShot(AudioClip oneShot, float volumeScale = 1f) => Played.Add(oneShot);
 
-        public void Stop() { isPlaying = false; }
+        public void Stop() { }
     }
 }
