@@ -42,7 +42,10 @@ public static class Program
 
         Host.RunUntil(() => ui.GetGameingBtn(Const.BtnType.QuickClickAttackBtn).activeInHierarchy);
         Say($"at the boss ({ui.UI_BossType}): 3-2-1, then tap to fight");
-        Play.TapUntil(Scenes.Buttons["QuickClick"], () => ui.GetPanel(Const.PanelType.GameWinPanel).activeSelf);
+        BossClickBtn fight = BossClickBtn.Instance;
+        Play.TapUntil(Scenes.Buttons["QuickClick"], () => fight.Win);
+        Say($"the car fell to {fight.ClickCountNum} taps (broken below half: {fight.broken}), health bar {fight.BossbloodImg[0].fillAmount:F2}; the final blow follows");
+        Host.RunUntil(() => ui.GetPanel(Const.PanelType.GameWinPanel).activeSelf);
         Say($"win panel: level gems {ui.Text_Count_WinDiamond.text}, saved gems {ui.Text_WinGameDiamond.text}");
         Host.Frames(40);
         Say($"the pointer swings: {ui.Text_GETIT_2.text}, {ui.Text_Count_WinDiamond2.text} gems");
