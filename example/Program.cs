@@ -98,13 +98,13 @@ public static class Play
     /// <summary>Runs frames until the player is at or past z.</summary>
     public static bool RunTo(float z) => Host.RunUntil(() => PlayerControler.Instance.transform.position.z >= z, 1000);
 
-    /// <summary>Taps a button every five frames until the condition holds.</summary>
-    public static bool TapUntil(UnityEngine.UI.Button button, Func<bool> condition, int maxTaps = 400)
+    /// <summary>Taps a button every few frames until the condition holds.</summary>
+    public static bool TapUntil(UnityEngine.UI.Button button, Func<bool> condition, int everyFrames = 5, int maxFrames = 3000)
     {
-        for (int i = 0; i < maxTaps && !condition(); i++)
+        for (int i = 0; i < maxFrames / everyFrames && !condition(); i++)
         {
             Host.Click(button);
-            Host.Frames(5);
+            Host.Frames(everyFrames);
         }
         return condition();
     }

@@ -102,7 +102,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        static IEnumerable<Collider> All() => Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Live).ToList();
+        static List<Collider> All() => Host.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Live).ToList();
 
         /// <summary>The highest top, at or below the given height, of a solid Ground box under the point.</summary>
         internal static float? GroundTop(Vector3 point, float atOrBelow, int mask = 0)
@@ -136,7 +136,7 @@ namespace UnityEngine
         /// <summary>One physics step: Enter, Stay and Exit for each trigger a CharacterController overlaps, sent to both objects.</summary>
         internal static void Step()
         {
-            List<Collider> all = All().ToList();
+            List<Collider> all = All();
             foreach (CharacterController cc in all.OfType<CharacterController>())
             {
                 var bounds = cc.Bounds();

@@ -53,15 +53,8 @@ public abstract class GameTest
         return BossClickBtn.Instance;
     }
 
-    protected static bool TapBossUntil(System.Func<bool> condition, int everyFrames = 5)
-    {
-        for (int i = 0; i < 3000 / everyFrames && !condition(); i++)
-        {
-            Host.Click(Scenes.Buttons["QuickClick"]);
-            Host.Frames(everyFrames);
-        }
-        return condition();
-    }
+    protected static bool TapBossUntil(System.Func<bool> condition, int everyFrames = 5) =>
+        Play.TapUntil(Scenes.Buttons["QuickClick"], condition, everyFrames);
 
     protected static int Played(EnumResources.Auido_Effect effect) =>
         AudioController.Instance.GetComponent<AudioSource>().Played.Count(c => c.name == effect.ToString());

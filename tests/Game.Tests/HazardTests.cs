@@ -34,13 +34,10 @@ public class HazardTests : GameTest
         Host.Frames(8);
         Assert.Equal("0", Ui.Text_Count_Hp.text);
         Host.Frames(1);
-        Assert.Contains(Resources.Load<AudioClip>("char_run_onwater_01").name, RunningSounds());
+        Assert.True(Played(EnumResources.Auido_Effect.char_run_onwater_01) > 0);
         Assert.True(Host.RunUntil(() => !Player.isOnWater, 100));
         Assert.InRange(Z, 74f, 76f);
     }
-
-    static string[] RunningSounds() =>
-        System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(AudioController.Instance.GetComponent<AudioSource>().Played, c => c.name));
 
     [Theory]
     [InlineData(false)]
