@@ -433,7 +433,8 @@ public static class Scenes
 
         GameObject clown = Box("Clown", null, new Vector3(0, 1, 82), new Vector3(4, 2, 1));
         Animator clownAni = clown.AddComponent<Animator>();
-        clownAni.AddClip("ClownState", 1, 1.5f, false, E(0.3f, "OpenBox"), E(1.2f, "CloseBox"));
+        // The attack window is shorter than the half second after a kill that ends the clip, so CloseBox always comes first.
+        clownAni.AddClip("ClownState", 1, 1.5f, false, E(0.2f, "OpenBox"), E(0.6f, "CloseBox"));
         ClownController clownControler = clown.AddComponent<ClownController>();
         clownControler.ClownUnderHit = Child("UnderHit", clown).AddComponent<ParticleSystem>();
         GameObject open = Box("ClownAttackTrigger", null, new Vector3(0, 1, 76), new Vector3(12, 2, 0.5f));

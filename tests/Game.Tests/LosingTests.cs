@@ -69,4 +69,25 @@ public class LosingTests : GameTest
         Assert.InRange(fight._timer0, 0f, 0.1f);
         Assert.All(fight.BossbloodImg, b => Assert.Equal(1f, b.fillAmount));
     }
+
+    [Fact]
+    public void ReviveAfterTheClownsHitKeepsThePlayerAliveAndRunsOnPastTheClown()
+    {
+        StartLevel();
+        Play.Tap();
+        Play.RunTo(60.5f);
+        Play.SwipeUp();
+        Assert.True(Host.RunUntil(() => Player.m_gameState == PlayerControler.GameState.Dead, 400));
+        Assert.InRange(Z, 76f, 82f);
+        GameObject lose = Panel(Const.PanelType.GameLosePanel);
+        Assert.True(Host.RunUntil(() => lose.activeSelf, 60));
+        Assert.True(Click("Revive"));
+        Host.Frames(90);
+        Assert.Equal(PlayerControler.GameState.Ready, Player.m_gameState);
+        Assert.False(lose.activeSelf);
+        Play.Tap();
+        Play.RunTo(88);
+        Assert.Equal(PlayerControler.GameState.Running, Player.m_gameState);
+        Assert.False(lose.activeSelf);
+    }
 }
