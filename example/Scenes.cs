@@ -269,7 +269,8 @@ public static class Scenes
         Button getIt2 = Btn("GetItDouble", win, ui.NextLevelDouble);
         getIt1.transform.localPosition = new Vector3(0, -300, 0);
         getIt2.transform.localPosition = new Vector3(0, -150, 0);
-        ui.GetItBtns = new[] { getIt1, getIt2 };
+        // The box win panel has only the plain claim.
+        ui.GetItBtns = new[] { getIt1, getIt2, Btn("GetItBox", winBox, ui.NextLevel) };
         ui.GetItBtn1 = getIt1.gameObject;
         ui.GetItBtn2 = getIt2.gameObject;
         ui.Text_GETIT_1 = Label("Text", getIt1.gameObject);

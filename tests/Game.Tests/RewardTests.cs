@@ -58,6 +58,22 @@ public class RewardTests : GameTest
         Assert.Equal(Const.BossType.Enemy, Ui.UI_BossType);
     }
 
+    [Fact]
+    public void TheBoxWinClaimSavesTheGemsOnceAndLoadsTheNextLevel()
+    {
+        PlayerPrefs.SetInt("Count_Diamonds", 100);
+        BossClickBtn fight = ReachBoss(4);
+        Assert.True(TapBossUntil(() => fight.Win));
+        Assert.True(Host.RunUntil(() => Panel(Const.PanelType.GameWinPanel_Box).activeSelf, 400));
+        Assert.True(Click("GetItBox"));
+        Assert.False(Click("GetItBox"));
+        Assert.Equal(103, PlayerPrefs.GetInt("Count_Diamonds"));
+        Assert.Equal(5, PlayerPrefs.GetInt("CurrentLevel"));
+        Host.Frames(95);
+        Assert.Equal(4, Play.Scene);
+        Assert.True(Host.RunUntil(() => Play.Scene == 5, 10));
+    }
+
     [Theory]
     [InlineData(1, new[] { -1, -1, 0, 1, 3 }, 0)]
     [InlineData(2, new[] { -1, 0, 1, 3, 4 }, 2)]
