@@ -33,12 +33,18 @@ public abstract class GameTest
 
     protected static GameObject Panel(Const.PanelType panel) => Ui.GetPanel(panel);
 
-    /// <summary>Touches to start and runs the track as the example does: jumps the roadblock and slides under the clown.</summary>
-    protected static void RunPastClown()
+    /// <summary>Touches to start and jumps the roadblock as the example does.</summary>
+    protected static void JumpTheRoadblock()
     {
         Play.Tap();
         Play.RunTo(60.5f);
         Play.SwipeUp();
+    }
+
+    /// <summary>Runs the track as the example does: jumps the roadblock and slides under the clown.</summary>
+    protected static void RunPastClown()
+    {
+        JumpTheRoadblock();
         Play.RunTo(73);
         Play.SwipeDown();
         Play.RunTo(88);

@@ -45,9 +45,7 @@ public class HazardTests : GameTest
     public void TheClownKillsInItsAttackWindowUnlessThePlayerSlidesAndASlideKnocksItOut(bool slide)
     {
         StartLevel();
-        Play.Tap();
-        Play.RunTo(60.5f);
-        Play.SwipeUp();
+        JumpTheRoadblock();
         Play.RunTo(73);
         if (slide)
         {

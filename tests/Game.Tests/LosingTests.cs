@@ -74,9 +74,7 @@ public class LosingTests : GameTest
     public void ReviveAfterTheClownsHitKeepsThePlayerAliveAndRunsOnPastTheClown()
     {
         StartLevel();
-        Play.Tap();
-        Play.RunTo(60.5f);
-        Play.SwipeUp();
+        JumpTheRoadblock();
         Assert.True(Host.RunUntil(() => Player.m_gameState == PlayerControler.GameState.Dead, 400));
         Assert.InRange(Z, 76f, 82f);
         GameObject lose = Panel(Const.PanelType.GameLosePanel);

@@ -5,18 +5,18 @@ using Xunit;
 
 public class RewardTests : GameTest
 {
-    static void WinLevelOne(int savedGems)
+    static void Win(int savedGems, int level = 1, Const.PanelType panel = Const.PanelType.GameWinPanel)
     {
         PlayerPrefs.SetInt("Count_Diamonds", savedGems);
-        BossClickBtn fight = ReachBoss(1);
+        BossClickBtn fight = ReachBoss(level);
         Assert.True(TapBossUntil(() => fight.Win));
-        Assert.True(Host.RunUntil(() => Panel(Const.PanelType.GameWinPanel).activeSelf, 400));
+        Assert.True(Host.RunUntil(() => Panel(panel).activeSelf, 400));
     }
 
     [Fact]
     public void ThePointerSwingsTheMultiplierThroughFourFiveAndSeven()
     {
-        WinLevelOne(0);
+        Win(0);
         Assert.Equal("3", Ui.Text_Count_WinDiamond.text);
         var seen = new HashSet<string>();
         for (int i = 0; i < 200; i++)
@@ -36,7 +36,7 @@ public class RewardTests : GameTest
     [InlineData("GetItDouble")]
     public void AClaimSavesTheGemsTimesTheMultiplierFliesThemAndLoadsTheNextLevel(string button)
     {
-        WinLevelOne(100);
+        Win(100);
         Host.Frames(30);
         int times = int.Parse(Ui.Text_GETIT_2.text.Split(' ').Last());
         UIManegerMent won = Ui;
@@ -61,10 +61,7 @@ public class RewardTests : GameTest
     [Fact]
     public void TheBoxWinClaimSavesTheGemsOnceAndLoadsTheNextLevel()
     {
-        PlayerPrefs.SetInt("Count_Diamonds", 100);
-        BossClickBtn fight = ReachBoss(4);
-        Assert.True(TapBossUntil(() => fight.Win));
-        Assert.True(Host.RunUntil(() => Panel(Const.PanelType.GameWinPanel_Box).activeSelf, 400));
+        Win(100, 4, Const.PanelType.GameWinPanel_Box);
         Assert.True(Click("GetItBox"));
         Assert.False(Click("GetItBox"));
         Assert.Equal(103, PlayerPrefs.GetInt("Count_Diamonds"));
