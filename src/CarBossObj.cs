@@ -32,7 +32,11 @@ public class CarBossObj : MonoBehaviour
         UnderHitEffect[i].SetActive(true);
         Invoke("CloseUnderHitEffect", 0.2f);
         // Only one index is remembered, so a second hit within 0.2 s makes the pending close act
-        // on the newer effect.
+        // on the newer effect. An older effect of another index is closed here, or it would stay.
+        if (index != i)
+        {
+            UnderHitEffect[index].SetActive(false);
+        }
         index = i;
     }
     void CloseUnderHitEffect()

@@ -34,8 +34,9 @@ public class ClownController : MonoBehaviour
             // marking the attack window.
             if (isAttacking)
             {
-                // The laugh plays only once per clown, but the death and hit sounds below repeat
-                // on every stay frame while the window is open.
+                // The hit is spent, so the death, sounds and effect below come once, not on every
+                // stay frame while the window is open.
+                isAttacking = false;
                 if (!playSmile)
                 {
                     playSmile = true;

@@ -35,9 +35,8 @@ public class PickNumObj : MonoBehaviour
 	private void OnEnable()
 	{
 		this.m_CurrentHeight = this.m_IniHeight;
-		// The starting x is mirrored, but Update sets it to +x×60 on the first frame, so the popup
-		// jumps sideways at once.
-		this.Tran.anchoredPosition = new Vector2(-this.Player.transform.position.x * 60f, this.m_IniHeight);
+		// The starting x is the one Update keeps, x×60 above the player.
+		this.Tran.anchoredPosition = new Vector2(this.Player.transform.position.x * 60f, this.m_IniHeight);
 	}
 
 	private void Update()

@@ -1412,7 +1412,7 @@ public class PlayerControler : MonoSingleton<PlayerControler> {
                 {
                     // Counts in unscaled time, because scaled delta time is zero at timeScale 0
                     // and the freeze would never end.
-                    StopTimer += Time.fixedUnscaledDeltaTime;
+                    StopTimer += Time.unscaledDeltaTime;
                 }
                 else
                 {

@@ -77,10 +77,23 @@ public class ShopUI : MonoBehaviour
 
         Random.SetActive(true);
         SetAllItems();
+
+        // Closing the shop stops a running draw, so its flag and the item buttons are reset.
+        Randoming = false;
+        for (int i = 0; i < AllNineItems.Length; i++)
+        {
+            AllNineItems[i].GetComponent<Button>().interactable = true;
+        }
     }
 
     public void NextOrPreviousPage(bool Dir)
     {
+        // A running draw stays on its page.
+        if (Randoming)
+        {
+            return;
+        }
+
         if (Dir)
         {
             // The page is clamped to the range 0 to CurrentAllPages. Extra presses at either end
@@ -108,11 +121,17 @@ public class ShopUI : MonoBehaviour
 
     public void SetAllItems()
     {
+        // The last page can hold fewer than nine items; its empty slots are hidden.
+        int ItemCount = CurrentShopType == Const.ClothesType.Hat ? _ConfigDataObj.HatDatas.Count : CurrentShopType == Const.ClothesType.Gloves ? _ConfigDataObj.GlovesDatas.Count : _ConfigDataObj.ShoeDatas.Count;
         for (int i = 0; i < AllNineItems.Length; i++)
         {
-            // This maps a slot to a data index, e.g. slot 4 on page 2 is item 22. It assumes every
-            // page is full of data.
+            // This maps a slot to a data index, e.g. slot 4 on page 2 is item 22.
             int Count = i + CurrentPage * 9;
+            AllNineItems[i].SetActive(Count < ItemCount);
+            if (Count >= ItemCount)
+            {
+                continue;
+            }
 
             switch (CurrentShopType)
             {
@@ -167,6 +186,11 @@ public class ShopUI : MonoBehaviour
 
     public void ShopTypeClick(int Index)
     {
+        if (Randoming)
+        {
+            return;
+        }
+
         CurrentPage = 0;
         switch (Index)
         {
@@ -327,6 +351,18 @@ public class ShopUI : MonoBehaviour
     {
         int NeedDiamonds = _ConfigDataObj.PlayerInfo.RandomHatDiamondNeed;
 
+        // A draw can only win a locked hat below RealHatNum on this page. With none left, or with a
+        // draw still running, nothing is drawn or charged.
+        bool CanWin = false;
+        for (int i = 0; i < AllNineItems.Length; i++)
+        {
+            CanWin |= AllNineItems[i].activeSelf && i + CurrentPage * 9 < RealHatNum && _ConfigDataObj.HatDatas[i + CurrentPage * 9].Locked;
+        }
+        if (!CanWin || Randoming)
+        {
+            return;
+        }
+
         if (UIManegerMent.Instance.GetAllDiamonds() >= NeedDiamonds)
         {
             switch (CurrentShopType)
@@ -373,10 +409,10 @@ public class ShopUI : MonoBehaviour
         int Value = UnityEngine.Random.Range(53, 62);
         for (int i = 0; i <= Value; i++)
         {
-            // Only slots on the current page whose hat is still locked and below RealHatNum take
-            // part; each hit moves the highlight there. The slot of the last hit, kept in Record,
-            // is the one that gets unlocked.
-            if (_ConfigDataObj.HatDatas[i % 9 + CurrentPage * 9].Locked && ((i % 9 + CurrentPage * 9) < RealHatNum))
+            // Only shown slots on the current page whose hat is still locked and below RealHatNum
+            // take part; each hit moves the highlight there. The slot of the last hit, kept in
+            // Record, is the one that gets unlocked.
+            if (AllNineItems[i % 9].activeSelf && _ConfigDataObj.HatDatas[i % 9 + CurrentPage * 9].Locked && ((i % 9 + CurrentPage * 9) < RealHatNum))
             {
                 ItemBtnOnClick(i % 9);
                 Record = i % 9;

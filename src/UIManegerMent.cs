@@ -366,8 +366,10 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
     public void IniUI()
     {
         KeysNumValue = 0;
+        Text_KeyNum.text = "0";
 
         m_Count_Hp = 0;
+        Text_Count_Hp.text = "0";
 
         DimondsTimes = 1;
 
@@ -1153,6 +1155,10 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
     /// </summary>
     public void NextLevel()
     {
+        // The plain claim pays x1, so the swinging pointer is stopped and its multiplier dropped.
+        StopCoroutine("RandomGift");
+        DimondsTimes = 1;
+
         // StartCoroutine runs GetDiamonds up to its first yield right away, so the label uses the
         // snapshot taken in ShowWin.
         StartCoroutine("GetDiamonds");

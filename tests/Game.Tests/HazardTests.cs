@@ -57,6 +57,7 @@ public class HazardTests : GameTest
         Assert.Equal(slide ? 2 : 1, clown.GetComponent<Animator>().GetInteger("ClownState"));
         Assert.Equal(slide, !clown.GetComponent<BoxCollider>().enabled);
         Assert.Equal(slide ? PlayerControler.GameState.Running : PlayerControler.GameState.Dead, Player.m_gameState);
+        Assert.Equal(slide ? 0 : 1, Played(EnumResources.Auido_Effect.HitSound_01) + Played(EnumResources.Auido_Effect.HitSound_02));
     }
 
     [Fact]

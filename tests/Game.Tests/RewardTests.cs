@@ -34,11 +34,11 @@ public class RewardTests : GameTest
     [Theory]
     [InlineData("GetIt")]
     [InlineData("GetItDouble")]
-    public void AClaimSavesTheGemsTimesTheMultiplierFliesThemAndLoadsTheNextLevel(string button)
+    public void AClaimSavesTheGemsTimesItsMultiplierFliesThemAndLoadsTheNextLevel(string button)
     {
         Win(100);
         Host.Frames(30);
-        int times = int.Parse(Ui.Text_GETIT_2.text.Split(' ').Last());
+        int times = button == "GetIt" ? 1 : int.Parse(Ui.Text_GETIT_2.text.Split(' ').Last());
         UIManegerMent won = Ui;
         Assert.True(Click(button));
         Assert.False(Click(button));

@@ -138,6 +138,32 @@ public class ShopTests : GameTest
     }
 
     [Fact]
+    public void AShortLastPageHidesItsEmptySlotsAndADrawThereStopsWhenNoHatIsLeftToWin()
+    {
+        Config.HatDatas.RemoveAt(17);
+        OpenShop();
+        for (int i = 0; i < 4; i++)
+        {
+            Click("GetGems");
+        }
+        Click("NextPage");
+        Assert.False(Shop.AllNineItems[8].activeSelf);
+        Assert.Same(Config.HatDatas[16].UISprite, Shop.AllNineItems[7].GetComponent<Image>().sprite);
+        for (int i = 0; i < 2; i++)
+        {
+            Click("RandomHatDraw");
+            Assert.True(Host.RunUntil(() => Scenes.Buttons["Item0"].interactable, 200));
+        }
+        Assert.False(Config.HatDatas[9].Locked || Config.HatDatas[10].Locked);
+        Assert.Equal(1652, PlayerPrefs.GetInt("Count_Diamonds"));
+        Click("RandomHatDraw");
+        Assert.Equal(1652, PlayerPrefs.GetInt("Count_Diamonds"));
+        Assert.Equal("1100", Shop.Text_RandomDiamonds.text);
+        Click("PreviousPage");
+        Assert.True(Shop.AllNineItems[8].activeSelf);
+    }
+
+    [Fact]
     public void ResetLocksEverythingClearsTheSavesAndReloadsTheFirstLevel()
     {
         PlayerPrefs.SetInt("CurrentLevel", 5);
