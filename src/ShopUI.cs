@@ -351,12 +351,12 @@ public class ShopUI : MonoBehaviour
     {
         int NeedDiamonds = _ConfigDataObj.PlayerInfo.RandomHatDiamondNeed;
 
-        // A draw can only win a locked hat below RealHatNum on this page. With none left, or with a
-        // draw still running, nothing is drawn or charged.
+        // With no slot on this page left to win, or with a draw still running, nothing is drawn or
+        // charged.
         bool CanWin = false;
         for (int i = 0; i < AllNineItems.Length; i++)
         {
-            CanWin |= AllNineItems[i].activeSelf && i + CurrentPage * 9 < RealHatNum && _ConfigDataObj.HatDatas[i + CurrentPage * 9].Locked;
+            CanWin |= CanDrawSlot(i);
         }
         if (!CanWin || Randoming)
         {
@@ -397,6 +397,16 @@ public class ShopUI : MonoBehaviour
     }
 
     bool Randoming;
+
+    /// <summary>
+    /// Only shown slots on the current page whose hat is still locked and below RealHatNum take
+    /// part in a draw.
+    /// </summary>
+    private bool CanDrawSlot(int Slot)
+    {
+        return AllNineItems[Slot].activeSelf && _ConfigDataObj.HatDatas[Slot + CurrentPage * 9].Locked && Slot + CurrentPage * 9 < RealHatNum;
+    }
+
     public IEnumerator RandomHat()
     {
         
@@ -409,10 +419,9 @@ public class ShopUI : MonoBehaviour
         int Value = UnityEngine.Random.Range(53, 62);
         for (int i = 0; i <= Value; i++)
         {
-            // Only shown slots on the current page whose hat is still locked and below RealHatNum
-            // take part; each hit moves the highlight there. The slot of the last hit, kept in
-            // Record, is the one that gets unlocked.
-            if (AllNineItems[i % 9].activeSelf && _ConfigDataObj.HatDatas[i % 9 + CurrentPage * 9].Locked && ((i % 9 + CurrentPage * 9) < RealHatNum))
+            // Only slots that CanDrawSlot allows take part; each hit moves the highlight there. The
+            // slot of the last hit, kept in Record, is the one that gets unlocked.
+            if (CanDrawSlot(i % 9))
             {
                 ItemBtnOnClick(i % 9);
                 Record = i % 9;
