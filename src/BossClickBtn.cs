@@ -127,9 +127,8 @@ public class BossClickBtn : MonoBehaviour
 		this._int_BossType = (int)this._BossType;
 		// Level data is indexed by build index minus one, so the scene at build index 1 reads
 		// LevelDatas[0]; build index 0 would give -1 and fail.
-		int buildIndex = SceneManager.GetActiveScene().buildIndex;
-		int num = buildIndex - 1;
-		this.BossHp = this._configDataObj.LevelDatas[num].BossHp;
+		int levelIndex = SceneManager.GetActiveScene().buildIndex - 1;
+		this.BossHp = this._configDataObj.LevelDatas[levelIndex].BossHp;
 		UnityEngine.Debug.LogError("Boss血量为：" + this.BossHp);
 		this.BossCurrentHp = this.BossHp;
 		// The player's health starts equal to the boss's, so both bars scale from the same
@@ -275,7 +274,7 @@ public class BossClickBtn : MonoBehaviour
 		}
 		// A _timer0 of -1 marks a win and freezes the timer; after a win the elapsed-time branch
 		// can never reach a loss.
-		if (this._timer0 < (float)this.CarbossTime && this._timer0 != -1f)
+		if (this._timer0 < this.CarbossTime && this._timer0 != -1f)
 		{
 			this._timer0 += Time.deltaTime;
 			if (!this.broken)
@@ -298,7 +297,7 @@ public class BossClickBtn : MonoBehaviour
 				}
 			}
 		}
-		else if (this._timer0 >= (float)this.CarbossTime)
+		else if (this._timer0 >= this.CarbossTime)
 		{
 			MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.Challenge_failed, true, 1f);
 			this.IsAttacking = false;
@@ -371,7 +370,7 @@ public class BossClickBtn : MonoBehaviour
 				MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.Countdown_02, true, 1f);
 			}
 		}
-		if (this._timer0 < (float)this.CarbossTime && this._timer0 != -1f)
+		if (this._timer0 < this.CarbossTime && this._timer0 != -1f)
 		{
 			this._timer0 += Time.deltaTime;
 			if (!this.broken)
@@ -392,7 +391,7 @@ public class BossClickBtn : MonoBehaviour
 				}
 			}
 		}
-		else if (this._timer0 >= (float)this.CarbossTime)
+		else if (this._timer0 >= this.CarbossTime)
 		{
 			MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.Challenge_failed, true, 1f);
 			this.IsAttacking = false;
@@ -433,8 +432,8 @@ public class BossClickBtn : MonoBehaviour
 	{
 		// Random.Range with int bounds leaves out the upper bound, so ids 11 to 14 match the four
 		// animation states.
-		int num = UnityEngine.Random.Range(11, 15);
-		EasyManController.Instance.PlayAni(num);
+		int attackAni = UnityEngine.Random.Range(11, 15);
+		EasyManController.Instance.PlayAni(attackAni);
 		// The attack animation has already started when the player's health at 60 or under ends
 		// the fight, and no return round is scheduled.
 		if (this.PlayerCurrentHp <= 60)
@@ -446,7 +445,7 @@ public class BossClickBtn : MonoBehaviour
 			}
 			return;
 		}
-		switch (num)
+		switch (attackAni)
 		{
 		case 11:
 			this._EasyManAniState = BossClickBtn.EasyManAniState.attack2;
@@ -463,12 +462,12 @@ public class BossClickBtn : MonoBehaviour
 		}
 		// Gives 1 or 2 at random; on 2 the enemy strikes twice, so the player's turn comes back
 		// later.
-		int num2 = UnityEngine.Random.Range(1, 3);
-		if (num2 == 1)
+		int attackTimes = UnityEngine.Random.Range(1, 3);
+		if (attackTimes == 1)
 		{
 			base.Invoke("BackToPlayerRound", 1f);
 		}
-		if (num2 == 2)
+		if (attackTimes == 2)
 		{
 			base.Invoke("BackToPlayerRound", 1.8f);
 			EasyManController.Instance.DoubleAttack = true;
@@ -477,8 +476,8 @@ public class BossClickBtn : MonoBehaviour
 
 	public void EasyManTwiceAttack()
 	{
-		int num = UnityEngine.Random.Range(11, 15);
-		EasyManController.Instance.PlayAni(num);
+		int attackAni = UnityEngine.Random.Range(11, 15);
+		EasyManController.Instance.PlayAni(attackAni);
 		if (this.PlayerCurrentHp <= 60)
 		{
 			if (!this.Lose)
@@ -488,7 +487,7 @@ public class BossClickBtn : MonoBehaviour
 			}
 			return;
 		}
-		switch (num)
+		switch (attackAni)
 		{
 		case 11:
 			this._EasyManAniState = BossClickBtn.EasyManAniState.attack2;

@@ -28,7 +28,7 @@ public class CameraControler : MonoSingleton<CameraControler>
     private Camera Camera_;
     public Transform _transform;
     private Ray ray;
-    private RaycastHit hifinfo;
+    private RaycastHit hitInfo;
 
     private float _y;
 
@@ -88,9 +88,9 @@ public class CameraControler : MonoSingleton<CameraControler>
 
             // Height tracks the ground under the follow target. If the 222-unit ray misses, _y
             // keeps its previous value, which is 0 before the first hit.
-            if (Physics.Raycast(ray, out hifinfo, 222, LayerMask.GetMask("Ground")))
+            if (Physics.Raycast(ray, out hitInfo, 222, LayerMask.GetMask("Ground")))
             {
-                _y = 12.26f + hifinfo.point.y;
+                _y = 12.26f + hitInfo.point.y;
             }
             _z = PlayerControler.Instance.transform.position.z - m_InitialDistance_z;
             // The camera moves only 30% of the player's sideways offset. For example, player x = 5
@@ -127,9 +127,9 @@ public class CameraControler : MonoSingleton<CameraControler>
             ani.enabled = true;
             // LevelDatas is indexed by build index minus one, so build index 0 (the loader scene)
             // has no level entry and must never reach this state.
-            int temp = SceneManager.GetActiveScene().buildIndex - 1;
+            int levelIndex = SceneManager.GetActiveScene().buildIndex - 1;
 
-            switch (_ConfigDataObj.LevelDatas[temp].BossType)
+            switch (_ConfigDataObj.LevelDatas[levelIndex].BossType)
             {
                 case 0:
                     ani.SetInteger("CameraState", 0);
@@ -157,9 +157,9 @@ public class CameraControler : MonoSingleton<CameraControler>
         }
         else if (GameState_Camera == PlayerControler.GameState.Win)
         {
-            int temp = SceneManager.GetActiveScene().buildIndex - 1;
+            int levelIndex = SceneManager.GetActiveScene().buildIndex - 1;
 
-            switch (_ConfigDataObj.LevelDatas[temp].BossType)
+            switch (_ConfigDataObj.LevelDatas[levelIndex].BossType)
             {
                 case 0:
                     ani.SetInteger("CameraState", 10);
@@ -289,10 +289,9 @@ public class CameraControler : MonoSingleton<CameraControler>
     /// </summary>
     public void OnLoadNextScene()
     {
-        int tempSceneIndex = SceneManager.GetActiveScene().buildIndex;
         GameState_Camera = PlayerControler.GameState.Ready;
         Camera_ = GetComponent<Camera>();
         // The follow and raycast origin is the player's first child, not the player's root.
-        _transform = PlayerControler.Instance.transform.GetChild(0).transform;
+        _transform = PlayerControler.Instance.transform.GetChild(0);
     }
 }

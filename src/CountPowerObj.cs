@@ -32,13 +32,13 @@ public class CountPowerObj : MonoBehaviour
 
     float _y;
 
-    private Vector3 PointTansIniPos;
+    private Vector3 PointTransIniPos;
 
     public Animator Anim;
 
     private void Awake()
     {
-        PointTansIniPos = PointTrans.position;
+        PointTransIniPos = PointTrans.position;
         Instance = this;
         // Build index 1 maps to LevelDatas[0], so scene order must match the level data.
         int index= UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex - 1;
@@ -76,7 +76,7 @@ public class CountPowerObj : MonoBehaviour
 
     public void IniCountPowerObj()
     {
-        PointTrans.position = PointTansIniPos;
+        PointTrans.position = PointTransIniPos;
 
         for (int i = 0; i < LightTrans.Count; i++)
         {

@@ -7,12 +7,8 @@ public class KettlebellObj : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        float scale = Mathf.Clamp(PlayerControler.Instance.transform.localScale.x, 3.02f, 3.98f);
-
-        Const.ColorType KettlebellColor2 = KettlebellColor;
-       
         // A matching colour always heals, even in God state.
-        if (KettlebellColor2 ==  PlayerControler.Instance.m_Color)
+        if (KettlebellColor == PlayerControler.Instance.m_Color)
         {
             //吃到同颜色药水后效果
             UIManegerMent.Instance.AddOrSubtractHP(1);

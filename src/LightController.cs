@@ -28,14 +28,13 @@ public class LightController : MonoBehaviour
         if (isDown)
             if (MonoSingleton<PlayerControler>.Instance.m_God == PlayerControler.PlayerIsGod.Crazy)
             {
-                // _timer is both the ramp counter and the intensity. It climbs by 40 per second
-                // from 0.5 to Power (8), about 0.19 s.
+                // _timer is both the ramp counter and the intensity. It climbs by Speed (40) per
+                // second from 0.5 to Power (8), about 0.19 s.
                 if (_timer > 0 && _timer < Power)
                 {
-                    _timer += Time.deltaTime * 40;
-                    float lerp = Mathf.PingPong(Time.time, duration) / duration;
+                    _timer += Time.deltaTime * Speed;
                     _light.intensity = _timer;
-                    lerp = Mathf.PingPong(Time.time, duration) / duration;
+                    float lerp = Mathf.PingPong(Time.time, duration) / duration;
                     _light.color = Color.Lerp(colorRed, colorBlue, lerp);
                 }
                 else if (_timer >= Power)

@@ -41,15 +41,15 @@ public class LoadingGame : MonoBehaviour
 			{
 				PlayerPrefs.SetInt("CurrentLevel", 1);
 			}
-			int @int = PlayerPrefs.GetInt("CurrentLevel", 1);
+			int level = PlayerPrefs.GetInt("CurrentLevel", 1);
 			// Levels loop over scenes 1 to 10: level 23 loads scene 3, and level 20 loads scene
 			// 10.
-			@int %= 10;
-			if (@int == 0)
+			level %= 10;
+			if (level == 0)
 			{
-				@int = 10;
+				level = 10;
 			}
-			SceneManager.LoadSceneAsync(@int);
+			SceneManager.LoadSceneAsync(level);
 		}
 	}
 }

@@ -51,8 +51,6 @@ public class MagmaObj : MonoBehaviour
     /// </summary>
     private void TakeDamage()
     {
-        float scale = Mathf.Clamp(PlayerControler.Instance.transform.localScale.x, 3.02f, 3.98f);
-
         AudioController.Instance.PlayEffect(Auido_Effect.Pick_KettlebellWrong_01,true);
 
         UIManegerMent.Instance.AddOrSubtractHP(-1);

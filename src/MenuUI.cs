@@ -40,8 +40,6 @@ public class MenuUI : MonoBehaviour
 			yield return 0;
 		}
 		base.StartCoroutine("DisAppear");
-		yield return 219;
-		yield break;
 	}
 
 	private IEnumerator DisAppear()
@@ -55,8 +53,6 @@ public class MenuUI : MonoBehaviour
 		// Goes on to loading only after the fade-out, about 0.3 + 2 seconds after Awake.
 		this.Obj_Talvodex_logo.SetActive(false);
 		this.GOClick();
-		yield return 219;
-		yield break;
 	}
 
 	public void GOClick()

@@ -41,13 +41,13 @@ public class MoveDiamondsUI : MonoBehaviour
 	{
 		// The integer Range leaves out 150, so the burst offset is between -150 and 149 on each
 		// axis.
-		int num = UnityEngine.Random.Range(-150, 150);
-		int num2 = UnityEngine.Random.Range(-150, 150);
+		int offsetX = UnityEngine.Random.Range(-150, 150);
+		int offsetY = UnityEngine.Random.Range(-150, 150);
 		base.transform.localPosition = this.IniPos;
-		this.RandomPos = new Vector3(this.IniPos.x + (float)num, this.IniPos.y + (float)num2, this.IniPos.z);
-		float num3 = UnityEngine.Random.Range(0.5f, 1f);
+		this.RandomPos = new Vector3(this.IniPos.x + offsetX, this.IniPos.y + offsetY, this.IniPos.z);
+		float speedFactor = UnityEngine.Random.Range(0.5f, 1f);
 		// A random factor from 0.5 to 1 gives each gem its own burst speed.
-		this.Direction = (this.RandomPos - this.IniPos).normalized * this.Speed1 * num3;
+		this.Direction = (this.RandomPos - this.IniPos).normalized * this.Speed1 * speedFactor;
 	}
 
 	private void Update()

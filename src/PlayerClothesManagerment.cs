@@ -87,11 +87,11 @@ public class PlayerClothesManagerment : MonoSingleton<PlayerClothesManagerment>
     /// <summary>
     /// 如果hat已经生成，先判断是否是当前穿戴的，再新生成
     /// </summary>
-    /// <param name="_lothesType"></param>
+    /// <param name="_clothesType"></param>
     /// <param name="_ItemIndex"></param>
-    public void InstantiateClothes(Const.ClothesType _lothesType, int _ItemIndex)
+    public void InstantiateClothes(Const.ClothesType _clothesType, int _ItemIndex)
     {
-        switch (_lothesType)
+        switch (_clothesType)
         {
             case Const.ClothesType.Hat:
                 // Child 0 is assumed to be a fixed base object, and only child 1, the current
@@ -121,10 +121,10 @@ public class PlayerClothesManagerment : MonoSingleton<PlayerClothesManagerment>
                 // and it becomes the player's model.
                 for (int i = 0; i < m_ShoesParent.transform.childCount; i++)
                 {
-                    AllShoes[i].gameObject.SetActive(false);
+                    AllShoes[i].SetActive(false);
                 }
-                AllShoes[_ItemIndex].gameObject.SetActive(true);
-                MonoSingleton<PlayerControler>.Instance.PlayerModel = AllShoes[_ItemIndex].gameObject;
+                AllShoes[_ItemIndex].SetActive(true);
+                MonoSingleton<PlayerControler>.Instance.PlayerModel = AllShoes[_ItemIndex];
                 break;
             default:
                 break;

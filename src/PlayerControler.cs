@@ -935,8 +935,7 @@ public class PlayerControler : MonoSingleton<PlayerControler> {
                     CarBossObj.Instance.Broken();//车破裂
                 }
                 // Picks 1 to 6, one per car hit sound.
-                int num = UnityEngine.Random.Range(1, 7);
-                switch (num)
+                switch (UnityEngine.Random.Range(1, 7))
                 {
                     case 1:
                         MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.Hit_car_01);

@@ -41,7 +41,7 @@ public class PoolController : MonoSingleton<PoolController>
             }
         }
         //如果没有未激活的对象，则新增一个
-        GameObject _temp = Instantiate(PoolObjs[(int)_index]);
+        GameObject _temp = Instantiate(PoolObjs[_index]);
         AllPoolList[_index].Add(_temp);
         DealObj(_temp, _pos, _scale, true, isUI);
         return _temp;

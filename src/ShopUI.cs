@@ -126,9 +126,9 @@ public class ShopUI : MonoBehaviour
         for (int i = 0; i < AllNineItems.Length; i++)
         {
             // This maps a slot to a data index, e.g. slot 4 on page 2 is item 22.
-            int Count = i + CurrentPage * 9;
-            AllNineItems[i].SetActive(Count < ItemCount);
-            if (Count >= ItemCount)
+            int DataIndex = i + CurrentPage * 9;
+            AllNineItems[i].SetActive(DataIndex < ItemCount);
+            if (DataIndex >= ItemCount)
             {
                 continue;
             }
@@ -136,8 +136,8 @@ public class ShopUI : MonoBehaviour
             switch (CurrentShopType)
             {
                 case Const.ClothesType.Hat:
-                    AllNineItems[i].GetComponent<Image>().sprite = _ConfigDataObj.HatDatas[Count].UISprite;
-                    if (_ConfigDataObj.HatDatas[Count].Locked)
+                    AllNineItems[i].GetComponent<Image>().sprite = _ConfigDataObj.HatDatas[DataIndex].UISprite;
+                    if (_ConfigDataObj.HatDatas[DataIndex].Locked)
                     {
                         // Child 2 is the lock overlay and child 1 is the video counter. Locked
                         // hats show only the lock, since hats are won by draws, not videos.
@@ -151,14 +151,14 @@ public class ShopUI : MonoBehaviour
                     }
                     break;
                 case Const.ClothesType.Gloves:
-                    AllNineItems[i].GetComponent<Image>().sprite = _ConfigDataObj.GlovesDatas[Count].UISprite;
+                    AllNineItems[i].GetComponent<Image>().sprite = _ConfigDataObj.GlovesDatas[DataIndex].UISprite;
                     // Gloves and shoes past RealGlovesNum or RealShoesNum show neither overlay,
                     // even when they are locked.
-                    if (_ConfigDataObj.GlovesDatas[Count].Locked && Count < RealGlovesNum)
+                    if (_ConfigDataObj.GlovesDatas[DataIndex].Locked && DataIndex < RealGlovesNum)
                     {
                         AllNineItems[i].transform.GetChild(2).gameObject.SetActive(false);
                         AllNineItems[i].transform.GetChild(1).gameObject.SetActive(true);
-                        AllNineItems[i].GetComponent<ShopItemObj>().Text_VideoCount.text = _ConfigDataObj.GlovesDatas[Count].CurrentVideoCount + "/" + _ConfigDataObj.GlovesDatas[Count].VideoCount;
+                        AllNineItems[i].GetComponent<ShopItemObj>().Text_VideoCount.text = _ConfigDataObj.GlovesDatas[DataIndex].CurrentVideoCount + "/" + _ConfigDataObj.GlovesDatas[DataIndex].VideoCount;
                     }
                     else
                     {
@@ -167,12 +167,12 @@ public class ShopUI : MonoBehaviour
                     }
                     break;
                 case Const.ClothesType.Shoe:
-                    AllNineItems[i].GetComponent<Image>().sprite = _ConfigDataObj.ShoeDatas[Count].UISprite;
-                    if (_ConfigDataObj.ShoeDatas[Count].Locked && Count < RealShoesNum)
+                    AllNineItems[i].GetComponent<Image>().sprite = _ConfigDataObj.ShoeDatas[DataIndex].UISprite;
+                    if (_ConfigDataObj.ShoeDatas[DataIndex].Locked && DataIndex < RealShoesNum)
                     {
                         AllNineItems[i].transform.GetChild(2).gameObject.SetActive(false);
                         AllNineItems[i].transform.GetChild(1).gameObject.SetActive(true);
-                        AllNineItems[i].GetComponent<ShopItemObj>().Text_VideoCount.text = _ConfigDataObj.ShoeDatas[Count].CurrentVideoCount + "/" + _ConfigDataObj.ShoeDatas[Count].VideoCount;
+                        AllNineItems[i].GetComponent<ShopItemObj>().Text_VideoCount.text = _ConfigDataObj.ShoeDatas[DataIndex].CurrentVideoCount + "/" + _ConfigDataObj.ShoeDatas[DataIndex].VideoCount;
                     }
                     else
                     {
@@ -199,19 +199,19 @@ public class ShopUI : MonoBehaviour
                 CurrentShopType = Const.ClothesType.Hat;
                 SetAllItems();
                 // The random hat draw is offered only on the hat tab.
-                Random.gameObject.SetActive(true);
+                Random.SetActive(true);
                 break;
             case 1:
                 CurrentAllPages = (_ConfigDataObj.GlovesDatas.Count - 1) / 9;
                 CurrentShopType = Const.ClothesType.Gloves;
                 SetAllItems();
-                Random.gameObject.SetActive(false);
+                Random.SetActive(false);
                 break;
             case 2:
                 CurrentAllPages = (_ConfigDataObj.ShoeDatas.Count - 1) / 9;
                 CurrentShopType = Const.ClothesType.Shoe;
                 SetAllItems();
-                Random.gameObject.SetActive(false);
+                Random.SetActive(false);
                 break;
         }
         CloseInteract((int)CurrentShopType);

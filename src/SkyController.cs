@@ -43,7 +43,7 @@ public class SkyController : MonoBehaviour
 
         // SkyBoxes, BGGObjs and SkyColors all need at least five entries in the same order,
         // because index 4 is the fallback.
-        GameObject bgobj = Instantiate(BGGObjs[random]);
+        Instantiate(BGGObjs[random]);
 
         _Skybox.material = SkyBoxes[random];
 

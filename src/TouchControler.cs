@@ -16,7 +16,7 @@ public class TouchControler : MonoBehaviour, IBeginDragHandler,IDragHandler, IEn
 
     private float m_Record_Y;
 
-    private float timer1;
+    private float pressTimer;
     private bool IsPointed;
 
     private void Start()
@@ -38,7 +38,7 @@ public class TouchControler : MonoBehaviour, IBeginDragHandler,IDragHandler, IEn
     {
         PlayerControler.Instance.StartGame();
         PlayerControler.Instance.m_speed_z = m_Speed_z;
-        timer1 = 0;
+        pressTimer = 0;
         IsPointed = true;
         // Only y is recorded here, and it is read on release to tell a swipe up from a swipe down.
         m_InitialPos_y = eventData.position.y;
@@ -79,7 +79,7 @@ public class TouchControler : MonoBehaviour, IBeginDragHandler,IDragHandler, IEn
     {
         if (IsPointed)
         {
-            timer1 += Time.deltaTime;
+            pressTimer += Time.deltaTime;
         }
     }
 
@@ -90,7 +90,7 @@ public class TouchControler : MonoBehaviour, IBeginDragHandler,IDragHandler, IEn
 
         // Only a release within 0.6 s of pressing counts as a swipe; a longer hold goes back to
         // running.
-        if (timer1 < 0.6f)
+        if (pressTimer < 0.6f)
         {
             // A vertical travel of more than 140 pixels is needed: up jumps, down queues a slide.
             if (eventData.position.y > m_InitialPos_y + 140)
@@ -111,6 +111,6 @@ public class TouchControler : MonoBehaviour, IBeginDragHandler,IDragHandler, IEn
             PlayerControler.Instance.m_playerAniState = PlayerControler.PlayerAniState.MainChar_Running;
         }
 
-        timer1 = 0;
+        pressTimer = 0;
     }
 }

@@ -448,7 +448,7 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
         int CurrentLevel = PlayerPrefs.GetInt("CurrentLevel", 1);
 
 
-        int CurrentLevelBossType = 0;
+        int LevelIndex = 0;
 
         // Level 1 hides every HideForLevelImg entry, and level 2 hides all but the last two.
         // Higher levels leave them in whatever state they already have.
@@ -473,17 +473,17 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
             // two previous levels and the current one, lit; the remaining slots are upcoming
             // levels, dark. For example, at level 12, slot 0 reads LevelDatas[9] and slot 2 reads
             // LevelDatas[1].
-            CurrentLevelBossType = CurrentLevel - 3 + i;
+            LevelIndex = CurrentLevel - 3 + i;
             // C# % keeps the sign, so at level 1 slots 0 and 1 come out as -2 and -1 and are
             // skipped. Those slots keep their previous sprite.
-            CurrentLevelBossType %= 10;
-            if (CurrentLevelBossType >= 0)
+            LevelIndex %= 10;
+            if (LevelIndex >= 0)
             {
                 if (i < 3)
                 {
                     // BossType values 0 to 4 index the sprite arrays directly. Any other value
                     // leaves the slot's sprite unchanged.
-                    switch (_ConfigDataObj.LevelDatas[CurrentLevelBossType].BossType)
+                    switch (_ConfigDataObj.LevelDatas[LevelIndex].BossType)
                     {
 
                         case 0:
@@ -507,7 +507,7 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
                 }
                 else
                 {
-                    switch (_ConfigDataObj.LevelDatas[CurrentLevelBossType].BossType)
+                    switch (_ConfigDataObj.LevelDatas[LevelIndex].BossType)
                     {
                         
                         case 0:
@@ -545,7 +545,7 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
     }
 
     /// <summary>
-    /// 增加或或或者减去钻石
+    /// 增加或者减去钻石
     /// </summary>
     public void AddOrSubtractDiamonds(int Count, bool shop = false)
     {
@@ -596,7 +596,7 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
     }
 
     /// <summary>
-    /// 增加或或或者减去生命
+    /// 增加或者减去生命
     /// </summary>
     public void AddOrSubtractHP(int Count)
     {
@@ -1032,8 +1032,6 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
     {
         Text_Count_Time_Lose.text = "8";
         StopCoroutine("LoseGame");
-        Vector3 pos = MonoSingleton<PlayerControler>.Instance.transform.position;
-
         Debug.LogError(MonoSingleton<PlayerControler>.Instance.m_gameState);
         //boss战
         if(MonoSingleton<PlayerControler>.Instance.m_gameState == PlayerControler.GameState.FightBoss)
@@ -1053,8 +1051,6 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
         }
         else
         {
-            MonoSingleton<PlayerControler>.Instance.transform.position = new Vector3(pos.x, pos.y, pos.z);
-
             MonoSingleton<PlayerControler>.Instance.m_God = PlayerControler.PlayerIsGod.God;
 
             MonoSingleton<CameraControler>.Instance.GameState_Camera = PlayerControler.GameState.Ready;
@@ -1084,17 +1080,17 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
         GetPanel(Const.PanelType.GameLosePanel).SetActive(false);
 
         // Same wrap as LoadNextSecen, so a restart reloads the current level's scene.
-        int LevelRedu = PlayerPrefs.GetInt("CurrentLevel", 1);
+        int CurrentLevel = PlayerPrefs.GetInt("CurrentLevel", 1);
 
-        LevelRedu %= 10;
+        CurrentLevel %= 10;
 
-        if (LevelRedu == 0)
+        if (CurrentLevel == 0)
         {
-            LevelRedu = 10;
+            CurrentLevel = 10;
         }    
 
         // The level reached is unchanged, so this replays the same level.
-        SceneManagement.SceneManager.LoadScene(LevelRedu);
+        SceneManagement.SceneManager.LoadScene(CurrentLevel);
     }
 
     /// <summary>
@@ -1197,7 +1193,7 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
             GameObject NewDiamondObj = Instantiate(DiamondsPreObj, GetPanel(Const.PanelType.GameWinPanel).transform);
             NewDiamondObj.GetComponent<MoveDiamondsUI>().IniPos = GetItBtn1.transform.localPosition;
 
-            NewDiamondObj.GetComponent<MoveDiamondsUI>().Destination = GetPanel(Const.PanelType.GameWinPanel).transform.GetChild(5).transform.localPosition;
+            NewDiamondObj.GetComponent<MoveDiamondsUI>().Destination = GetPanel(Const.PanelType.GameWinPanel).transform.GetChild(5).localPosition;
 
             NewDiamondObj.GetComponent<MoveDiamondsUI>().ID = i;
         }
@@ -1249,7 +1245,7 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
             // Starts from the second button, unlike NextLevel, which starts from GetItBtn1.
             NewDiamondObj.GetComponent<MoveDiamondsUI>().IniPos = GetItBtn2.transform.localPosition;
 
-            NewDiamondObj.GetComponent<MoveDiamondsUI>().Destination = GetPanel(Const.PanelType.GameWinPanel).transform.GetChild(5).transform.localPosition;
+            NewDiamondObj.GetComponent<MoveDiamondsUI>().Destination = GetPanel(Const.PanelType.GameWinPanel).transform.GetChild(5).localPosition;
 
             NewDiamondObj.GetComponent<MoveDiamondsUI>().ID = i;
         }
