@@ -92,7 +92,7 @@ public class BossClickBtn : MonoBehaviour
 	{
 		if (!this.Lose)
 		{
-			this.FightBoss((int)this._BossType);
+			this.FightBoss(this._BossType);
 		}
 	}
 
@@ -147,25 +147,25 @@ public class BossClickBtn : MonoBehaviour
 		this.BoxCountTimeText.text = string.Empty;
 	}
 
-	private void FightBoss(int bossType)
+	private void FightBoss(Const.BossType bossType)
 	{
-		if (bossType == 0)
+		if (bossType == Const.BossType.Car)
 		{
 			this.CarBossFighting();
 		}
-		else if (bossType == 1)
+		else if (bossType == Const.BossType.Enemy)
 		{
 			this.EnemyFighting();
 		}
-		else if (bossType == 2)
+		else if (bossType == Const.BossType.BigEnemy)
 		{
 			this.BigEnemyFighting();
 		}
-		else if (bossType == 3)
+		else if (bossType == Const.BossType.CoundPower)
 		{
 			this.CountPowerFighting();
 		}
-		else if (bossType == 4)
+		else if (bossType == Const.BossType.Box)
 		{
 			this.BoxFighting();
 		}

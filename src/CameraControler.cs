@@ -129,19 +129,19 @@ public class CameraControler : MonoSingleton<CameraControler>
             // has no level entry and must never reach this state.
             int levelIndex = SceneManager.GetActiveScene().buildIndex - 1;
 
-            switch (_ConfigDataObj.LevelDatas[levelIndex].BossType)
+            switch ((Const.BossType)_ConfigDataObj.LevelDatas[levelIndex].BossType)
             {
-                case 0:
+                case Const.BossType.Car:
                     ani.SetInteger("CameraState", 0);
                     break;
-                case 1:
+                case Const.BossType.Enemy:
                     ani.SetInteger("CameraState", 1);
                     break;
-                case 2:
-                    // Boss type 2 sets no CameraState, so the animator keeps whatever value it
+                case Const.BossType.BigEnemy:
+                    // BigEnemy sets no CameraState, so the animator keeps whatever value it
                     // already had.
                     break;
-                case 3:
+                case Const.BossType.CoundPower:
                     ani.SetInteger("CameraState", 3);
                     if (CountPowerLastCameraAni)
                     {
@@ -150,7 +150,7 @@ public class CameraControler : MonoSingleton<CameraControler>
                         ani.SetInteger("CameraState", 31);
                     }
                     break;
-                case 4:
+                case Const.BossType.Box:
                     ani.SetInteger("CameraState", 0);
                     break;
             }
@@ -159,19 +159,19 @@ public class CameraControler : MonoSingleton<CameraControler>
         {
             int levelIndex = SceneManager.GetActiveScene().buildIndex - 1;
 
-            switch (_ConfigDataObj.LevelDatas[levelIndex].BossType)
+            switch ((Const.BossType)_ConfigDataObj.LevelDatas[levelIndex].BossType)
             {
-                case 0:
+                case Const.BossType.Car:
                     ani.SetInteger("CameraState", 10);
                     break;
-                case 1:
+                case Const.BossType.Enemy:
                     ani.SetInteger("CameraState", 11);
                     break;
-                case 2:
+                case Const.BossType.BigEnemy:
                     break;
-                case 3:
+                case Const.BossType.CoundPower:
                     break;
-                case 4:
+                case Const.BossType.Box:
                     ani.SetInteger("CameraState", 10);
                     break;
             }

@@ -24,7 +24,7 @@ public class Const
     }
 
     /// <summary>
-    /// 数值 0 到 4 与 BossClickBtn.FightBoss 和关卡配置的 BossType 一一对应。
+    /// 数值 0 到 4 与关卡配置的 BossType 一一对应，也是 AllBossPrefab 和 AllBossPanel 的下标。
     /// </summary>
     public enum BossType
     {

@@ -926,9 +926,9 @@ public class PlayerControler : MonoSingleton<PlayerControler> {
         // Freezes the game on the hit frame. Count restores timeScale 1 after StopTime, and
         // NormolAttackSetNextAni restores it too.
         Time.timeScale = 0;
-        switch (BossClickBtn.Instance._int_BossType)
+        switch (BossClickBtn.Instance._BossType)
         {
-            case 0://小车 
+            case Const.BossType.Car://小车 
                 #region Car
                 if (BossClickBtn.Instance.broken)
                 {
@@ -989,7 +989,7 @@ public class PlayerControler : MonoSingleton<PlayerControler> {
 
                 #endregion
                 break;
-            case 1:
+            case Const.BossType.Enemy:
                 //击打儿童
                 #region EasyMan
                 BossClickBtn.Instance.DamageForEasyMan();
@@ -1024,7 +1024,7 @@ public class PlayerControler : MonoSingleton<PlayerControler> {
                 EasyManController.Instance.PlayUnderAttackEffect(EffectIndex);
                 #endregion
                 break;
-            case 3: //梯子
+            case Const.BossType.CoundPower: //梯子
                 #region Laider
                 switch (UnityEngine.Random.Range(1, 3))
                 {
@@ -1041,9 +1041,9 @@ public class PlayerControler : MonoSingleton<PlayerControler> {
                 MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.char_jump_01);
                 #endregion
                 break;
-            case 2://Dog
+            case Const.BossType.BigEnemy://Dog
                 break;
-            case 4://宝箱
+            case Const.BossType.Box://宝箱
                 switch (UnityEngine.Random.Range(1, 7))
                 {
                     case 1:
@@ -1188,9 +1188,9 @@ public class PlayerControler : MonoSingleton<PlayerControler> {
     {
         // Lifts the hit-stop freeze before choosing the next step.
         Time.timeScale = 1;
-        switch (BossClickBtn.Instance._int_BossType)
+        switch (BossClickBtn.Instance._BossType)
         {
-            case 0:
+            case Const.BossType.Car:
                 if (BossClickBtn.Instance.Win)
                 {
                     Debug.Log("赢"); 
@@ -1204,7 +1204,7 @@ public class PlayerControler : MonoSingleton<PlayerControler> {
                     SetNextAni(PlayerAniState.MainChar_Idle);
                 }
                 break;
-            case 1://击打儿童
+            case Const.BossType.Enemy://击打儿童
                 if (BossClickBtn.Instance.Win)
                 {
                     Debug.LogError("赢");
@@ -1230,10 +1230,10 @@ public class PlayerControler : MonoSingleton<PlayerControler> {
                     }
                 }
                 break;
-            case 2:
-            case 3:
+            case Const.BossType.BigEnemy:
+            case Const.BossType.CoundPower:
                 break;
-            case 4:
+            case Const.BossType.Box:
                 if (BossClickBtn.Instance.Win)
                 {
                     Debug.Log("赢");
@@ -1267,18 +1267,18 @@ public class PlayerControler : MonoSingleton<PlayerControler> {
     //设置Boss红血
     public void SetFinalBossBlood()
     {
-        switch (BossClickBtn.Instance._int_BossType)
+        switch (BossClickBtn.Instance._BossType)
         {
-            case 0:
+            case Const.BossType.Car:
                 BossClickBtn.Instance.WinBlood();
                 break;
-            case 1:
+            case Const.BossType.Enemy:
                 BossClickBtn.Instance.WinBlood();
                 break;
-            case 2:
-            case 3:
+            case Const.BossType.BigEnemy:
+            case Const.BossType.CoundPower:
                 break;
-            case 4:
+            case Const.BossType.Box:
                 BossClickBtn.Instance.WinBlood();
                 break;
             default:
@@ -1288,9 +1288,9 @@ public class PlayerControler : MonoSingleton<PlayerControler> {
 
     public void FinaAniDone()
     {
-        switch (BossClickBtn.Instance._int_BossType)
+        switch (BossClickBtn.Instance._BossType)
         {
-            case 0:
+            case Const.BossType.Car:
                 //最后一击结束
                 MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.Challenge_victory);
                 // Set back to 1 before the Invokes below, because Invoke runs on scaled time and
@@ -1303,7 +1303,7 @@ public class PlayerControler : MonoSingleton<PlayerControler> {
                 Invoke("WinGame", 5f);
 
                 break;
-            case 1:
+            case Const.BossType.Enemy:
                 //最后一击结束
                 MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.Challenge_victory);
                 Time.timeScale = 1;
@@ -1311,12 +1311,12 @@ public class PlayerControler : MonoSingleton<PlayerControler> {
                 Invoke("RealVictory", 1f);
                 Invoke("WinGame", 5f);
                 break;
-            case 2:
+            case Const.BossType.BigEnemy:
                 break;
-            case 3:
+            case Const.BossType.CoundPower:
                 MonoSingleton<CameraControler>.Instance.GameState_Camera = GameState.Win;
                 break;
-            case 4:
+            case Const.BossType.Box:
                 MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.Challenge_victory);
                 Time.timeScale = 1;
                 MonoSingleton<CameraControler>.Instance.GameState_Camera = GameState.Win;
