@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -115,7 +114,7 @@ public class BossClickBtn : MonoBehaviour
 		// Each boss revive adds 15 attack; Crazy mode adds 10 more, e.g. base 20 with Crazy and
 		// two revives gives 20 + 10 + 30 = 60.
 		this.PlayerAttack += MonoSingleton<UIManegerMent>.Instance.BossReviveAttackAdded * 15;
-		UnityEngine.Debug.LogError("玩家攻击力为：" + this.PlayerAttack);
+		Debug.LogError("玩家攻击力为：" + this.PlayerAttack);
 		this._BossType = MonoSingleton<UIManegerMent>.Instance.UI_BossType;
 		this.broken = false;
 		for (int i = 0; i < this.BossbloodImg.Length; i++)
@@ -129,7 +128,7 @@ public class BossClickBtn : MonoBehaviour
 		// LevelDatas[0]; build index 0 would give -1 and fail.
 		int levelIndex = SceneManager.GetActiveScene().buildIndex - 1;
 		this.BossHp = this._configDataObj.LevelDatas[levelIndex].BossHp;
-		UnityEngine.Debug.LogError("Boss血量为：" + this.BossHp);
+		Debug.LogError("Boss血量为：" + this.BossHp);
 		this.BossCurrentHp = this.BossHp;
 		// The player's health starts equal to the boss's, so both bars scale from the same
 		// maximum.
@@ -268,7 +267,7 @@ public class BossClickBtn : MonoBehaviour
 			this.CarCountTimeText.text = (this.CarbossTime - this.Index_Time_Count + 1f).ToString();
 			if (this.Index_Time_Count != 10f)
 			{
-				MonoBehaviour.print(this.Index_Time_Count);
+				print(this.Index_Time_Count);
 				MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.Countdown_02, true, 1f);
 			}
 		}
@@ -321,7 +320,7 @@ public class BossClickBtn : MonoBehaviour
 		{
 			if (this._timer0 > 1f && !this.IsAttacking && !this.Lose)
 			{
-				UnityEngine.Debug.LogError("玩家挂机");
+				Debug.LogError("玩家挂机");
 				this.EasyManAttack();
 				this.IsAttacking = true;
 				// Round 4 matches no branch, so the enemy waits until BackToPlayerRound sets round
@@ -334,7 +333,7 @@ public class BossClickBtn : MonoBehaviour
 			if (this._timer0 > 0.5f && !this.IsAttacking && !this.Lose)
 			{
 				this.IsAttacking = true;
-				UnityEngine.Debug.LogError("玩家没有二次攻击");
+				Debug.LogError("玩家没有二次攻击");
 				this.EasyManAttack();
 				this.RoundForEasyMan = 4;
 			}
@@ -366,7 +365,7 @@ public class BossClickBtn : MonoBehaviour
 			this.BoxCountTimeText.text = (this.CarbossTime - this.Index_Time_Count + 1f).ToString();
 			if (this.Index_Time_Count != 10f)
 			{
-				MonoBehaviour.print(this.Index_Time_Count);
+				print(this.Index_Time_Count);
 				MonoSingleton<AudioController>.Instance.PlayEffect(EnumResources.Auido_Effect.Countdown_02, true, 1f);
 			}
 		}
@@ -441,7 +440,7 @@ public class BossClickBtn : MonoBehaviour
 			if (!this.Lose)
 			{
 				this.Lose = true;
-				UnityEngine.Debug.LogError("结束咯");
+				Debug.LogError("结束咯");
 			}
 			return;
 		}
@@ -465,11 +464,11 @@ public class BossClickBtn : MonoBehaviour
 		int attackTimes = UnityEngine.Random.Range(1, 3);
 		if (attackTimes == 1)
 		{
-			base.Invoke("BackToPlayerRound", 1f);
+			Invoke("BackToPlayerRound", 1f);
 		}
 		if (attackTimes == 2)
 		{
-			base.Invoke("BackToPlayerRound", 1.8f);
+			Invoke("BackToPlayerRound", 1.8f);
 			EasyManController.Instance.DoubleAttack = true;
 		}
 	}
@@ -483,7 +482,7 @@ public class BossClickBtn : MonoBehaviour
 			if (!this.Lose)
 			{
 				this.Lose = true;
-				MonoBehaviour.print("结束咯");
+				print("结束咯");
 			}
 			return;
 		}

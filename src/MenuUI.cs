@@ -18,7 +18,7 @@ public class MenuUI : MonoBehaviour
 
 	private void Awake()
 	{
-		base.Invoke("ShowLogo", 0.3f);
+		Invoke("ShowLogo", 0.3f);
 	}
 
 	private void ShowLogo()
@@ -27,7 +27,7 @@ public class MenuUI : MonoBehaviour
 		// The logo starts fully transparent; aa is not reset here, so it must be 0 when the fade
 		// starts.
 		this.LOGO.color = Vector4.zero;
-		base.StartCoroutine("Appear");
+		StartCoroutine("Appear");
 	}
 
 	private IEnumerator Appear()
@@ -39,7 +39,7 @@ public class MenuUI : MonoBehaviour
 			this.LOGO.color = new Color(1f, 1f, 1f, this.aa);
 			yield return 0;
 		}
-		base.StartCoroutine("DisAppear");
+		StartCoroutine("DisAppear");
 	}
 
 	private IEnumerator DisAppear()

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -43,7 +42,7 @@ public class MoveDiamondsUI : MonoBehaviour
 		// axis.
 		int offsetX = UnityEngine.Random.Range(-150, 150);
 		int offsetY = UnityEngine.Random.Range(-150, 150);
-		base.transform.localPosition = this.IniPos;
+		transform.localPosition = this.IniPos;
 		this.RandomPos = new Vector3(this.IniPos.x + offsetX, this.IniPos.y + offsetY, this.IniPos.z);
 		float speedFactor = UnityEngine.Random.Range(0.5f, 1f);
 		// A random factor from 0.5 to 1 gives each gem its own burst speed.
@@ -56,12 +55,12 @@ public class MoveDiamondsUI : MonoBehaviour
 		// group after another.
 		if (this.ID < 5)
 		{
-			if (base.transform.localPosition.y < this.Destination.y)
+			if (transform.localPosition.y < this.Destination.y)
 			{
 				this.timer += Time.deltaTime;
 				if (this.timer < 0.2f)
 				{
-					base.transform.Translate(this.Direction * Time.deltaTime);
+					transform.Translate(this.Direction * Time.deltaTime);
 					return;
 				}
 				if (this.timer > 1.1f)
@@ -70,10 +69,10 @@ public class MoveDiamondsUI : MonoBehaviour
 					{
 						// The offset is taken once, so the glide keeps a fixed velocity toward
 						// Destination rather than easing in.
-						this.Move_1_Pos = this.Destination - base.transform.localPosition;
+						this.Move_1_Pos = this.Destination - transform.localPosition;
 						this.MoveToDes = true;
 					}
-					base.transform.Translate(this.Move_1_Pos * Time.deltaTime * this.Speed2);
+					transform.Translate(this.Move_1_Pos * Time.deltaTime * this.Speed2);
 					return;
 				}
 			}
@@ -81,85 +80,85 @@ public class MoveDiamondsUI : MonoBehaviour
 			{
 				// A gem is destroyed once its local y reaches Destination.y, so Destination must
 				// lie above where the gem starts.
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 		else if (this.ID >= 5 && this.ID < 10)
 		{
-			if (base.transform.localPosition.y < this.Destination.y)
+			if (transform.localPosition.y < this.Destination.y)
 			{
 				this.timer += Time.deltaTime;
 				if (this.timer < 0.2f)
 				{
-					base.transform.Translate(this.Direction * Time.deltaTime);
+					transform.Translate(this.Direction * Time.deltaTime);
 					return;
 				}
 				if (this.timer > 1.2f)
 				{
 					if (!this.MoveToDes)
 					{
-						this.Move_1_Pos = this.Destination - base.transform.localPosition;
+						this.Move_1_Pos = this.Destination - transform.localPosition;
 						this.MoveToDes = true;
 					}
-					base.transform.Translate(this.Move_1_Pos * Time.deltaTime * this.Speed2);
+					transform.Translate(this.Move_1_Pos * Time.deltaTime * this.Speed2);
 					return;
 				}
 			}
 			else
 			{
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 		else if (this.ID >= 10 && this.ID < 15)
 		{
-			if (base.transform.localPosition.y < this.Destination.y)
+			if (transform.localPosition.y < this.Destination.y)
 			{
 				this.timer += Time.deltaTime;
 				if (this.timer < 0.2f)
 				{
-					base.transform.Translate(this.Direction * Time.deltaTime);
+					transform.Translate(this.Direction * Time.deltaTime);
 					return;
 				}
 				if (this.timer > 1.3f)
 				{
 					if (!this.MoveToDes)
 					{
-						this.Move_1_Pos = this.Destination - base.transform.localPosition;
+						this.Move_1_Pos = this.Destination - transform.localPosition;
 						this.MoveToDes = true;
 					}
-					base.transform.Translate(this.Move_1_Pos * Time.deltaTime * this.Speed2);
+					transform.Translate(this.Move_1_Pos * Time.deltaTime * this.Speed2);
 					return;
 				}
 			}
 			else
 			{
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 		else if (this.ID >= 15)
 		{
-			if (base.transform.localPosition.y < this.Destination.y)
+			if (transform.localPosition.y < this.Destination.y)
 			{
 				this.timer += Time.deltaTime;
 				if (this.timer < 0.2f)
 				{
-					base.transform.Translate(this.Direction * Time.deltaTime);
+					transform.Translate(this.Direction * Time.deltaTime);
 					return;
 				}
 				if (this.timer > 1.4f)
 				{
 					if (!this.MoveToDes)
 					{
-						this.Move_1_Pos = this.Destination - base.transform.localPosition;
+						this.Move_1_Pos = this.Destination - transform.localPosition;
 						this.MoveToDes = true;
 					}
-					base.transform.Translate(this.Move_1_Pos * Time.deltaTime * this.Speed2);
+					transform.Translate(this.Move_1_Pos * Time.deltaTime * this.Speed2);
 					return;
 				}
 			}
 			else
 			{
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}

@@ -27,8 +27,8 @@ public class PickNumObj : MonoBehaviour
 
 	private void Awake()
 	{
-		this.Tran = base.GetComponent<RectTransform>();
-		this.img = base.GetComponent<Image>();
+		this.Tran = GetComponent<RectTransform>();
+		this.img = GetComponent<Image>();
 		this.Player = MonoSingleton<PlayerControler>.Instance.gameObject;
 	}
 
@@ -53,7 +53,7 @@ public class PickNumObj : MonoBehaviour
 		}
 		if (this.aa < 0.002f)
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 

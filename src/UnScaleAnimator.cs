@@ -9,7 +9,7 @@ public class UnScaleAnimator : MonoBehaviour
 
 	private void Start()
 	{
-		this._animator = base.GetComponent<Animator>();
+		this._animator = GetComponent<Animator>();
 	}
 
 	public void Update()

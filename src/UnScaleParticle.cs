@@ -10,7 +10,7 @@ public class UnScaleParticle : MonoBehaviour
 
 	private void Start()
 	{
-		this._particleSystem = base.GetComponent<ParticleSystem>();
+		this._particleSystem = GetComponent<ParticleSystem>();
 	}
 
 	public void Update()
