@@ -406,25 +406,25 @@ public class BossClickBtn : MonoBehaviour
 		this.BossCurrentHp -= this.PlayerAttack;
 		// The fill amount can drop below zero before the win check runs; Image clamps it to the
 		// range 0 to 1.
-		this.BossbloodImg[0].fillAmount = (float)this.BossCurrentHp / (float)this.BossHp;
+		this.BossbloodImg[0].fillAmount = (float)this.BossCurrentHp / this.BossHp;
 	}
 
 	public void DamageForBox()
 	{
 		this.BossCurrentHp -= this.PlayerAttack;
-		this.BossbloodImg[3].fillAmount = (float)this.BossCurrentHp / (float)this.BossHp;
+		this.BossbloodImg[3].fillAmount = (float)this.BossCurrentHp / this.BossHp;
 	}
 
 	public void DamageForEasyMan()
 	{
 		this.BossCurrentHp -= this.PlayerAttack;
-		this.BossbloodImg[1].fillAmount = (float)this.BossCurrentHp / (float)this.BossHp;
+		this.BossbloodImg[1].fillAmount = (float)this.BossCurrentHp / this.BossHp;
 	}
 
 	public void DamageForPlayer()
 	{
 		this.PlayerCurrentHp -= this.BossAttack;
-		this.BossbloodImg[2].fillAmount = (float)this.PlayerCurrentHp / (float)this.PlayerHp;
+		this.BossbloodImg[2].fillAmount = (float)this.PlayerCurrentHp / this.PlayerHp;
 	}
 
 	public void EasyManAttack()

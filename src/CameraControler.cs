@@ -211,8 +211,8 @@ public class CameraControler : MonoSingleton<CameraControler>
     public void StartCountPower()
     {
         ani.enabled = false;
-        // Score / 10 * 0.8, clamped to 0..48. Score 250 gives 250 / 10 * 0.8 = 20 bolus. If
-        // GetScore returns an int, the divide by 10 truncates first.
+        // Score / 10 * 0.8, clamped to 0..48. Score 250 gives 250 / 10 * 0.8 = 20 bolus. GetScore
+        // returns an int, so the divide by 10 truncates first.
         int BolusNum = Mathf.Clamp((int)(BossClickBtn.Instance.GetScore() / 10 * 0.8f), 0, 48);
 
         GameState_Camera = PlayerControler.GameState.Win;

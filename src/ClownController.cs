@@ -30,8 +30,8 @@ public class ClownController : MonoBehaviour
         }
         else
         {
-            // isAttacking is toggled by OpenBox and CloseBox, which appear to be animation events
-            // marking the attack window.
+            // isAttacking is toggled by OpenBox and CloseBox, the animation events that mark the
+            // attack window.
             if (isAttacking)
             {
                 // The hit is spent, so the death, sounds and effect below come once, not on every

@@ -577,9 +577,9 @@ public partial class UIManegerMent : MonoSingleton<UIManegerMent>
     /// </summary>
     public void CheckKettlebellNumForCrazy()
     {
-        // Fill is count / threshold, for example 3 / 10 = 0.3. Float casts keep it from truncating
-        // to 0.
-        CrazyFillPercent = (float)m_Count_Hp / (float)MonoSingleton<PlayerControler>.Instance.KettlebellNumToCrazy;
+        // Fill is count / threshold, for example 3 / 10 = 0.3. The float cast keeps it from
+        // truncating to 0.
+        CrazyFillPercent = (float)m_Count_Hp / MonoSingleton<PlayerControler>.Instance.KettlebellNumToCrazy;
 
         CrazyFillImg.fillAmount = CrazyFillPercent;
 
