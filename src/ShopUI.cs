@@ -80,10 +80,7 @@ public class ShopUI : MonoBehaviour
 
         // Closing the shop stops a running draw, so its flag and the item buttons are reset.
         Randoming = false;
-        for (int i = 0; i < AllNineItems.Length; i++)
-        {
-            AllNineItems[i].GetComponent<Button>().interactable = true;
-        }
+        SetItemsInteractable(true);
     }
 
     public void NextOrPreviousPage(bool Dir)
@@ -370,10 +367,7 @@ public class ShopUI : MonoBehaviour
                 case Const.ClothesType.Hat:
                     // The item buttons stay disabled until RandomHat finishes, so a player click
                     // cannot move the highlight or equip something mid-draw.
-                    for (int i = 0; i < AllNineItems.Length; i++)
-                    {
-                        AllNineItems[i].GetComponent<Button>().interactable = false;
-                    }
+                    SetItemsInteractable(false);
 
                     StartCoroutine("RandomHat");
 
@@ -407,6 +401,14 @@ public class ShopUI : MonoBehaviour
         return AllNineItems[Slot].activeSelf && _ConfigDataObj.HatDatas[Slot + CurrentPage * 9].Locked && Slot + CurrentPage * 9 < RealHatNum;
     }
 
+    private void SetItemsInteractable(bool interactable)
+    {
+        for (int i = 0; i < AllNineItems.Length; i++)
+        {
+            AllNineItems[i].GetComponent<Button>().interactable = interactable;
+        }
+    }
+
     public IEnumerator RandomHat()
     {
         
@@ -437,10 +439,7 @@ public class ShopUI : MonoBehaviour
         AllNineItems[Record].transform.GetChild(1).gameObject.SetActive(false);
         // Clicking the won slot now equips it, because its hat is already unlocked.
         ItemBtnOnClick(Record);
-        for (int i = 0; i < AllNineItems.Length; i++)
-        {
-            AllNineItems[i].GetComponent<Button>().interactable = true;
-        }
+        SetItemsInteractable(true);
 
         Randoming = false;
         yield return 0;
